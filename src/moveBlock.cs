@@ -8,8 +8,8 @@ public class moveBlock : MonoBehaviour {
 	void Start () {
 		controller = gameObject.GetComponent<CharacterController>();
 	}
-	void OnTriggerEnter(Collider col){
-		// Pushes only after 30 player contacts; a single touch does nothing.
+	void OnTriggerStay(Collider col){
+		// Pushes only after 30 frames of player contact; a single touch does nothing.
 		if(col.gameObject.name.Contains("player") && isHacked == true){
 			frameCounter++;
 			if(frameCounter == 30){

@@ -45,9 +45,7 @@ public class skeleton : MonoBehaviour {
 			}else if(dunPos == 2){
 				waypoint[0] = start + new Vector3(0,5,0); //north
 				waypoint[1] = start + new Vector3(-5,5,0); //west
-				// This leg ends 1 unit lower than the start, so route 2 is not a closed square
-				// until the final return to spawn.
-				waypoint[2] = start + new Vector3(-5,-1,0); //south
+				waypoint[2] = start + new Vector3(-5,0,0); //south
 				waypoint[3] = start + new Vector3(0,0,0); //east spawn
 			}else if (dunPos == 3){
 				waypoint[0] = start + new Vector3(-5,0,0); //west
