@@ -39,8 +39,6 @@ namespace UnityEngine {
 			live.Clear();
 			routines.Clear();
 			touching.Clear();
-			Input.Hold(new string[0]);
-			Input.Hold(new string[0]);
 			EventSystem.current.currentSelectedGameObject = null;
 			load = null;
 			quit = false;

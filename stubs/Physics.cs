@@ -4,8 +4,8 @@ using System.Linq;
 
 namespace UnityEngine {
 	public struct Ray {
-		public Vector3 origin;
-		public Vector3 direction;
+		internal readonly Vector3 origin;
+		internal readonly Vector3 direction;
 
 		public Ray(Vector3 origin, Vector3 direction) {
 			this.origin = origin;

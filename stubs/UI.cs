@@ -33,7 +33,7 @@ namespace UnityEngine.UI {
 	/// <summary>The host types by setting the selected field's text.</summary>
 	public class InputField : MonoBehaviour {
 		public string text = "";
-		public int caretPosition;
+		internal int caretPosition;
 
 		public bool isFocused => EventSystem.current.currentSelectedGameObject == gameObject;
 

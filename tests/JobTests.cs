@@ -30,9 +30,7 @@ public class JobTests {
 	static GameObject Beside(string name, float x, float y = 0) {
 		GameObject target = Find(name);
 		target.transform.position = player.transform.position + new Vector3(x, y, 0);
-		if (target.GetComponent<Rigidbody>() != null) {
-			target.GetComponent<Rigidbody>().velocity = Vector3.zero;
-		}
+		target.GetComponent<Rigidbody>()?.velocity = Vector3.zero;
 		return target;
 	}
 
@@ -190,10 +188,11 @@ public class JobTests {
 	[InlineData(2, 0, 5, -5, 5, -5, 0)]
 	[InlineData(3, -5, 0, -5, -5, 0, -5)]
 	public void SkeletonsPatrolTheSquareForTheirSlot(int dunPos, float x1, float y1, float x2, float y2, float x3, float y3) {
-		while (Find("skeleton (0)").GetComponent<skeleton>().dunPos != dunPos) {
+		for (int i = 0; i < 100 && Find("skeleton (0)").GetComponent<skeleton>().dunPos != dunPos; i++) {
 			testLevel.Open();
 			Host.Frame();
 		}
+		Assert.Equal(dunPos, Find("skeleton (0)").GetComponent<skeleton>().dunPos);
 		Transform body = Find("skeleton (0)").transform;
 		Vector3 spawn = body.position;
 		Vector3[] route = { new Vector3(x1, y1, 0), new Vector3(x2, y2, 0), new Vector3(x3, y3, 0), Vector3.zero, new Vector3(x1, y1, 0) };
@@ -257,8 +256,8 @@ public class JobTests {
 				Frames(20);
 			}
 			Assert.Null(Find(name));
+			Assert.Equal(name == "ghosts1", Find("ghostWall") != null);
 		}
-		Assert.Null(Find("ghostWall"));
 	}
 
 	[Fact]
