@@ -38,7 +38,7 @@ static class Program {
 	static Dictionary<GameObject, string> Print(Dictionary<GameObject, string> shown) {
 		GameObject player = universalFunctions.universalObjectSearch("player");
 		playerControl control = player?.GetComponent<playerControl>();
-		Console.WriteLine($"{Host.scene} frame {Host.frame} " + (control == null ? "no player" : $"player {player.transform.position} facing {control.facing} health {control.health} speed {control.speed} hasKey {control.hasKey} hacking {control.hacking}" + Beam(player.GetComponent<LineRenderer>())));
+		Console.WriteLine($"{Host.scene} frame {Host.frame} " + (control == null ? "no player" : $"player {player.transform.position} facing {control.facing} health {control.health} speed {control.speed} hasKey {control.hasKey} hacking {control.hacking}" + (player.GetComponent<LineRenderer>() is { enabled: true } line ? $" beam {line.GetPosition(0)} {line.GetPosition(1)}" : "")));
 		Dictionary<GameObject, string> now = ((GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject))).ToDictionary(g => g, g => g.GetComponent<InputField>()?.text);
 		foreach (var (g, text) in now.Where(entry => !shown.TryGetValue(entry.Key, out string was) || was != entry.Value)) {
 			Console.WriteLine($"+ {g.name} {g.transform.position.x:0.00} {g.transform.position.y:0.00}" + (text == null ? "" : " " + text.Replace("\n", "\\n").Replace("\t", "\\t")));
@@ -47,9 +47,5 @@ static class Program {
 			Console.WriteLine("- " + g.name);
 		}
 		return now;
-	}
-
-	static string Beam(LineRenderer line) {
-		return line.enabled ? $" beam {line.GetPosition(0)} {line.GetPosition(1)}" : "";
 	}
 }

@@ -28,8 +28,9 @@ namespace UnityEngine {
 			copy.transform.localRotation = original.transform.localRotation;
 			copy.transform.localScale = original.transform.localScale;
 			foreach (Component component in original.components) {
-				Component clone = component.Copy();
+				Component clone = (Component)component.MemberwiseClone();
 				clone.gameObject = copy;
+				clone.started = false;
 				copy.components.Add(clone);
 			}
 			foreach (Transform child in original.transform.children) {
@@ -104,12 +105,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() {
 			return gameObject.GetComponent<T>();
-		}
-
-		internal Component Copy() {
-			Component copy = (Component)MemberwiseClone();
-			copy.started = false;
-			return copy;
 		}
 	}
 
