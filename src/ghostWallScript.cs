@@ -10,10 +10,11 @@ public class ghostWallScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Opens once no object named ghosts is left; sound is played just before destruction.
+		// Opens once no object named ghosts is left; the sound plays from its own object, so
+		// destroying the wall does not cut it off.
 		if(universalFunctions.universalObjectSearch("ghosts")==null){
 			audio.clip = open;
-			audio.Play();
+			AudioSource.PlayClipAtPoint(audio.clip, gameObject.transform.position);
 			Destroy(gameObject);
 		}
 	}

@@ -26,6 +26,16 @@ namespace UnityEngine {
 		public void Play() {
 			isPlaying = true;
 		}
+
+		/// <summary>Plays the clip from a new object at position, which is destroyed when the clip ends.</summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) {
+			GameObject shot = new GameObject("One shot audio");
+			shot.transform.position = position;
+			AudioSource source = shot.AddComponent<AudioSource>();
+			source.clip = clip;
+			source.Play();
+			Destroy(shot, clip.length);
+		}
 	}
 
 	/// <summary>A placeholder: no sound is loaded, the host sets its length.</summary>
