@@ -108,9 +108,9 @@ public class playerControl : MonoBehaviour {
 			// Naming the prefab first makes the clone's name contain "sword", which enemies test
 			// for in OnTriggerEnter.
 			sword.name = "sword";
-			GameObject wepIdle = universalFunctions.universalObjectSearch("wepIdle");
+			GameObject idleWep = universalFunctions.universalObjectSearch("wepIdle");
 			//delete idle weapon
-			Destroy (wepIdle);
+			Destroy (idleWep);
 			Instantiate (sword, gameObject.transform.position, Quaternion.identity);
 			audio.clip = hitEnemy;
 			audio.Play();
@@ -128,7 +128,6 @@ public class playerControl : MonoBehaviour {
 			}
 			
 			Ray hack = new Ray(gameObject.transform.position, vec);
-			Vector3 start = gameObject.transform.position;
 			hackUI.name = "hackUI";
 			
 			RaycastHit rayCollide;
