@@ -96,10 +96,9 @@ public class skeleton : MonoBehaviour {
 			canBeDamaged = false;
 
 			float knockback = 1.25f;//defined knockback due to taking damage
-			Vector3 vec = new Vector3();
 			// Knockback points straight away from the player and scales with distance: 2 units
 			// apart moves 2.5 units.
-			vec = -1*(player.transform.position - gameObject.transform.position);
+			Vector3 vec = -1*(player.transform.position - gameObject.transform.position);
 
 			controller.Move(vec * knockback);
 
