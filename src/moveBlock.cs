@@ -13,7 +13,7 @@ public class moveBlock : MonoBehaviour {
 		if(col.gameObject.name.Contains("player") && isHacked == true){
 			frameCounter++;
 			if(frameCounter == 30){
-				float vulnerability = 1.25f;
+				float knockbackForce = 1.25f;
 				// Points from the player to the block, along whichever axis is larger; on a tie,
 				// nothing.
 				Vector3 knockback = -1f*(col.gameObject.transform.position - gameObject.transform.position);
@@ -33,22 +33,22 @@ public class moveBlock : MonoBehaviour {
 				switch(col.gameObject.GetComponent<playerControl>().facing){
 					case 1:
 						if(knockback.normalized == Vector3.right){
-							controller.Move(knockback*vulnerability);
+							controller.Move(knockback*knockbackForce);
 						}
 						break;
 					case 2:
 						if(knockback.normalized == Vector3.left){
-							controller.Move(knockback*vulnerability);
+							controller.Move(knockback*knockbackForce);
 						}
 						break;
 					case 3:
 						if(knockback.normalized == Vector3.up){
-							controller.Move(knockback*vulnerability);
+							controller.Move(knockback*knockbackForce);
 						}
 						break;
 					case 4:
 						if(knockback.normalized == Vector3.down){
-							controller.Move(knockback*vulnerability);
+							controller.Move(knockback*knockbackForce);
 						}
 						break;
 				}
